@@ -1,0 +1,9 @@
+namespace QuickPoly
+{
+    public enum FacingDirection
+    {
+        Forward,
+        Backward,
+        Both
+    }
+}
