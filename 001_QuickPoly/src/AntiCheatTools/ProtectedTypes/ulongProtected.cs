@@ -160,9 +160,9 @@ namespace AntiCheatTools.ProtectedTypes
 
         public int CompareTo(ulongProtected obj)
         {
-            if (mValue > obj.mValue)
+            if (Unprotected > obj.Unprotected)
                 return 1;
-            else if (mValue < obj.mValue)
+            else if (Unprotected < obj.Unprotected)
                 return -1;
             return 0;
         }
@@ -176,13 +176,13 @@ namespace AntiCheatTools.ProtectedTypes
 
         public bool Equals(ulongProtected obj)
         {
-            return mValue == obj.mValue;
+            return Unprotected == obj.Unprotected;
         }
 
         public override bool Equals(object obj)
         {
             if (obj is ulongProtected)
-                return mValue == ((ulongProtected)obj).mValue;
+                return Unprotected == ((ulongProtected)obj).Unprotected;
             return false;
         }
 

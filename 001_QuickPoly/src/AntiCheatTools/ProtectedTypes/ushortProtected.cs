@@ -160,9 +160,9 @@ namespace AntiCheatTools.ProtectedTypes
 
         public int CompareTo(ushortProtected obj)
         {
-            if (mValue > obj.mValue)
+            if (Unprotected > obj.Unprotected)
                 return 1;
-            else if (mValue < obj.mValue)
+            else if (Unprotected < obj.Unprotected)
                 return -1;
             return 0;
         }
@@ -176,13 +176,13 @@ namespace AntiCheatTools.ProtectedTypes
 
         public bool Equals(ushortProtected obj)
         {
-            return mValue == obj.mValue;
+            return Unprotected == obj.Unprotected;
         }
 
         public override bool Equals(object obj)
         {
             if (obj is ushortProtected)
-                return mValue == ((ushortProtected)obj).mValue;
+                return Unprotected == ((ushortProtected)obj).Unprotected;
             return false;
         }
 
