@@ -33,6 +33,7 @@ public class ProtectedTypesTests
         Assert.Equal(1000UL, (ulong)ulongProtected.Parse("1,000", NumberStyles.AllowThousands, CultureInfo.InvariantCulture));
         Assert.Equal(41UL.GetHashCode(), number.GetHashCode());
 
+        Assert.Equal(41UL, number.Value);
         ulongProtected copy = 0;
         copy.Value = number.Value;
         Assert.Equal(41UL, (ulong)copy);
@@ -50,6 +51,7 @@ public class ProtectedTypesTests
         Assert.Equal((ushort)255, (ushort)ushortProtected.Parse("ff", NumberStyles.HexNumber));
         Assert.Equal(((ushort)41).GetHashCode(), number.GetHashCode());
 
+        Assert.Equal((ushort)41, number.Value);
         ushortProtected copy = 0;
         copy.Value = number.Value;
         Assert.Equal((ushort)41, (ushort)copy);
@@ -89,6 +91,11 @@ public class ProtectedTypesTests
         Assert.Contains(typeof(ushortProtected).ToString(), Log.Of(() => shortRead = shortNumber));
         Assert.Equal((ushort)42, shortRead);
         Assert.Equal("", Log.Of(() => longRead = (ulongProtected)42UL));
+        // A number never set, or loaded with a plain copy saved in an earlier run, reads as its plain copy.
+        Assert.Equal("", Log.Of(() => longRead = default(ulongProtected)));
+        Assert.Equal(0UL, longRead);
+        Assert.Equal("", Log.Of(() => shortRead = Tamper(default(ushortProtected), (ushort)42)));
+        Assert.Equal((ushort)42, shortRead);
 
         CheatDetector.IsDetectingMemoryModifcation = false;
         try

@@ -26,6 +26,7 @@ namespace AntiCheatTools.ProtectedTypes
         private static bool sAllowRuntimeKeysUpdate = false;
         private ulong[] mKeys;
         private int mIndex;
+        private bool mInitialized; // set once encrypted in this run; the keys and index are not saved, so until then mFake is read
         [SerializeField]
         private ulong mValue;
         [SerializeField]
@@ -50,6 +51,7 @@ namespace AntiCheatTools.ProtectedTypes
             else
                 mKeys = null;
             mIndex = ++sIndex % (sAllowRuntimeKeysUpdate ? mKeys.Length : KEYS.Length);
+            mInitialized = true;
             mFake = value;
             mValue = value ^ (sAllowRuntimeKeysUpdate ? mKeys[mIndex] : KEYS[mIndex]);
         }
@@ -123,11 +125,14 @@ namespace AntiCheatTools.ProtectedTypes
         {
             get
             {
+                if (!mInitialized)
+                    Unprotected = mFake;
                 CheckFakeChange(GetKey());
                 return mValue ^ GetKey();
             }
             set
             {
+                mInitialized = true;
                 mFake = value;
                 mValue = value ^ GetKey(true);
             }
@@ -144,14 +149,17 @@ namespace AntiCheatTools.ProtectedTypes
         {
             get
             {
+                if (!mInitialized)
+                    Unprotected = mFake;
                 CheckFakeChange(GetKey());
-                return (mValue ^ GetKey()) ^ Keys[0];
+                return mValue ^ GetKey();
             }
             set
             {
+                mInitialized = true;
                 mIndex = 0;
-                mFake = value ^ Keys[0];
-                mValue = value;
+                mFake = value;
+                mValue = value ^ Keys[0];
             }
         }
         #endregion
