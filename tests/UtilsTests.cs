@@ -23,6 +23,7 @@ public class UtilsTests
         string first = Cryptography.Encrypt("save game");
         Assert.Equal("save game", Cryptography.Decrypt(first, CryptographyType.Rijndael));
         Assert.NotEqual(first, Cryptography.Encrypt("save game"));
+        Assert.Equal("save\ngame\n", Cryptography.Decrypt(Cryptography.Encrypt("save\ngame\n")));
         byte[] bytes = Cryptography.Encrypt(new byte[] { 1, 2, 3 });
         Assert.Equal(new byte[] { 1, 2, 3 }, Cryptography.Decrypt(bytes, CryptographyType.Rijndael));
         Assert.NotEqual(bytes, Cryptography.Encrypt(new byte[] { 1, 2, 3 }));

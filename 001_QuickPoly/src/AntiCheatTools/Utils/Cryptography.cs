@@ -72,7 +72,7 @@ namespace AntiCheatTools.Utils
                 mStream.Write(iv, 0, iv.Length);
                 CryptoStream cStream = new CryptoStream(mStream, ALGORITHMS[(int)type].CreateEncryptor(ALGORITHMS[(int)type].Key, iv), CryptoStreamMode.Write);
                 StreamWriter w = new StreamWriter(cStream);
-                w.WriteLine(input);
+                w.Write(input);
                 w.Close();
                 cStream.Close();
                 byte[] cryptoByte = mStream.ToArray();
@@ -111,7 +111,7 @@ namespace AntiCheatTools.Utils
                 byte[] iv = ReadIV(mStream, ALGORITHMS[(int)type]);
                 CryptoStream cStream = new CryptoStream(mStream, ALGORITHMS[(int)type].CreateDecryptor(ALGORITHMS[(int)type].Key, iv), CryptoStreamMode.Read);
                 StreamReader sr = new StreamReader(cStream);
-                string val = sr.ReadLine();
+                string val = sr.ReadToEnd();
                 sr.Close();
                 cStream.Close();
                 mStream.Close();

@@ -34,7 +34,7 @@ namespace AntiCheatTools.Utils
         {
             try
             {
-                return Convert.ToBase64String((Activator.CreateInstance(ALGORITHMS[(int)type]) as HashAlgorithm).ComputeHash(System.Text.Encoding.Default.GetBytes(input)));
+                return Convert.ToBase64String((Activator.CreateInstance(ALGORITHMS[(int)type]) as HashAlgorithm).ComputeHash(System.Text.Encoding.UTF8.GetBytes(input)));
             }
             catch (Exception e)
             {
