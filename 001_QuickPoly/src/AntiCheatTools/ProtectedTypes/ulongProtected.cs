@@ -149,10 +149,7 @@ namespace AntiCheatTools.ProtectedTypes
         {
             get
             {
-                if (!mInitialized)
-                    Unprotected = mFake;
-                CheckFakeChange(GetKey());
-                return mValue ^ GetKey();
+                return Unprotected;
             }
             set
             {

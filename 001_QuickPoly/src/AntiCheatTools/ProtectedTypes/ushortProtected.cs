@@ -149,10 +149,7 @@ namespace AntiCheatTools.ProtectedTypes
         {
             get
             {
-                if (!mInitialized)
-                    Unprotected = mFake;
-                CheckFakeChange(GetKey());
-                return (ushort)(mValue ^ GetKey());
+                return Unprotected;
             }
             set
             {
