@@ -97,7 +97,7 @@ public class ProtectedTypesTests
         Assert.Equal("", Log.Of(() => shortRead = Tamper(default(ushortProtected), (ushort)42)));
         Assert.Equal((ushort)42, shortRead);
 
-        CheatDetector.IsDetectingMemoryModifcation = false;
+        CheatDetector.IsDetectingMemoryModification = false;
         try
         {
             Assert.Equal("", Log.Of(() => longRead = longNumber));
@@ -105,7 +105,7 @@ public class ProtectedTypesTests
         }
         finally
         {
-            CheatDetector.IsDetectingMemoryModifcation = true;
+            CheatDetector.IsDetectingMemoryModification = true;
         }
     }
 

@@ -11,7 +11,7 @@ namespace AntiCheatTools.CheatDetection
         /// <summary>
         /// While TRUE, protected types report a change of their values made behind their back.
         /// </summary>
-        public static bool IsDetectingMemoryModifcation { get; set; } = true;
+        public static bool IsDetectingMemoryModification { get; set; } = true;
 
         /// <summary>
         /// Reports that a value of the given type was modified in memory

@@ -96,7 +96,7 @@ namespace AntiCheatTools.ProtectedTypes
         {
             if (mFake != (ushort)(mValue ^ key))
             {
-                if (CheatDetector.IsDetectingMemoryModifcation)
+                if (CheatDetector.IsDetectingMemoryModification)
                     CheatDetector.DetectMemoryModification(GetType());
             }
         }
