@@ -28,9 +28,9 @@ public class BehaviorAndObfuscatorTests
     public void BehaviorReferenceGivesItsExternalBehaviorsUntilReset()
     {
         var behaviors = new[] { new ExternalBehavior(), new ExternalBehavior() };
-        Task task = new PatrolReference { externalBehaviors = behaviors };
-        Assert.Same(behaviors, ((BehaviorReference)task).GetExternalBehaviors());
+        var task = new PatrolReference { externalBehaviors = behaviors };
+        Assert.Same(behaviors, task.GetExternalBehaviors());
         task.OnReset();
-        Assert.Null(((BehaviorReference)task).GetExternalBehaviors());
+        Assert.Null(task.GetExternalBehaviors());
     }
 }

@@ -94,7 +94,7 @@ namespace AntiCheatTools.ProtectedTypes
         /// <param name="key"></param>
         private void CheckFakeChange(ushort key)
         {
-            if (mFake != (ushort)(mValue ^ key))
+            if (mFake != (mValue ^ key))
             {
                 if (CheatDetector.IsDetectingMemoryModification)
                     CheatDetector.DetectMemoryModification(GetType());
